@@ -1,0 +1,7 @@
+namespace ScreenCapture
+{
+    public class Config
+    {
+        public bool IsZoomVisible { get; set; }
+    }
+}
