@@ -28,8 +28,10 @@ namespace ScreenCapture
             using (Graphics g = Graphics.FromImage(this.bitmapBlack))
             {
                 // Alpha 76 of 255 darkens the copy by about 30 percent while leaving it readable.
-                SolidBrush brush = new SolidBrush(Color.FromArgb(76, 0, 0, 0));
-                g.FillRectangle(brush, 0, 0, this.ClientSize.Width, this.ClientSize.Height);
+                using (SolidBrush brush = new SolidBrush(Color.FromArgb(76, 0, 0, 0)))
+                {
+                    g.FillRectangle(brush, 0, 0, this.ClientSize.Width, this.ClientSize.Height);
+                }
             }
 
             this.bitmapZoom = new Bitmap(ZoomForm.formSize.Width, ZoomForm.formSize.Height, System.Drawing.Imaging.PixelFormat.Format32bppRgb);            
