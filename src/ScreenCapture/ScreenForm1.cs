@@ -1,10 +1,7 @@
 namespace ScreenCapture
 {
-    using System;
     using System.Drawing;
     using System.Windows.Forms;
-
-    using Win32;
 
     /// <summary>
     /// Full-screen selection overlay: keeps a snapshot of the screen and paints a dimmed copy,

@@ -2,7 +2,6 @@ namespace Win32
 {
     using System;
     using System.Runtime.InteropServices;
-    using System.Windows.Forms;
 
     public enum LWA : int
     {
