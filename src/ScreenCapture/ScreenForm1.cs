@@ -49,7 +49,7 @@ namespace ScreenCapture
                 g.DrawImage(this.bitmap, rect, rect, GraphicsUnit.Pixel);
             }
 
-            if (base.Config.IsZoomVisible)
+            if (this.Config.IsZoomVisible)
             {
                 using (Graphics zg = Graphics.FromImage(this.bitmapZoom))
                 {
