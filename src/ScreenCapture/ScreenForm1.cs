@@ -63,8 +63,7 @@ namespace ScreenCapture
                     ZoomForm.DrawFrame(this.bitmapZoom);
                 }
                 
-                Rectangle drawRect = ZoomForm.GetDrawRectangle(this.NowPos);
-                g.DrawImage(this.bitmapZoom, drawRect);
+                g.DrawImage(this.bitmapZoom, ZoomForm.GetDrawRectangle(this.NowPos));
             }
         }
 
